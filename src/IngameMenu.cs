@@ -23,8 +23,7 @@ public class IngameMenu : MonoBehaviour
     }
     public void OnMenu()
     {
-        // Scene 0 is loaded without restoring timeScale, so if called while paused the next scene
-        // starts with time stopped.
+        Time.timeScale = 1;
         SceneManager.LoadScene(sceneBuildIndex: 0);
     }
     private void ShowMenu()

@@ -110,13 +110,14 @@ public class cam01Traps : CameraController
     }
     IEnumerator Spike_activation()
     {
-        // The loop ends before t reaches extend_duration, so the last Lerp stops short of full
-        // extension by up to one frame's worth.
+        // The loop ends before t reaches extend_duration, so the trap is put at its full extension
+        // after it.
         for (float t = 0; t < extend_duration; t += Time.deltaTime)
         {
             spike_Trap.transform.position = Vector3.Lerp(startPos_Spike, startPos_Spike + Vector3.back * spike_extension, t / extend_duration);
             yield return null;
         }
+        spike_Trap.transform.position = startPos_Spike + Vector3.back * spike_extension;
         // Hold von 2 Sek. nach der Hochfahrt wit Down -> Spikes.
 
         yield return new WaitForSecondsRealtime(2f);
@@ -135,6 +136,7 @@ public class cam01Traps : CameraController
             laser_Trap.transform.position = Vector3.Lerp(startPos_Laser, startPos_Laser + Vector3.down * laser_extension, t / extend_duration);
             yield return null;
         }
+        laser_Trap.transform.position = startPos_Laser + Vector3.down * laser_extension;
         yield return new WaitForSecondsRealtime(1f);
         // Laser is raised after 1 s but stays locked for another 4 s, so the total cooldown is
         // about 5 s plus the slide.
@@ -149,6 +151,7 @@ public class cam01Traps : CameraController
             trapdoor_Trap.transform.position = Vector3.Lerp(startPos_Trapdoor, startPos_Trapdoor + Vector3.down * trapdoor_extension, t / extend_duration);
             yield return null;
         }
+        trapdoor_Trap.transform.position = startPos_Trapdoor + Vector3.down * trapdoor_extension;
         yield return new WaitForSecondsRealtime(3f);
         trapdoor_Trap.transform.Translate(0, 30, 0);
         trapdoor_is_used = false;

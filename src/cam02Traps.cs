@@ -153,6 +153,7 @@ public class cam02Traps : CameraController
             breaking_Floor_Trap.transform.position = Vector3.Lerp(startPos_Floor, startPos_Floor + Vector3.down * floor_extension, t / extend_duration);
             yield return null;
         }
+        breaking_Floor_Trap.transform.position = startPos_Floor + Vector3.down * floor_extension;
     }
 
     IEnumerator Push_Wall_activation()
@@ -163,6 +164,7 @@ public class cam02Traps : CameraController
             pushing_Wall_Trap.transform.position = Vector3.Lerp(startPos_Wall, startPos_Wall + Vector3.left * wall_extension, t / wall_extend_duration);
             yield return null;
         }
+        pushing_Wall_Trap.transform.position = startPos_Wall + Vector3.left * wall_extension;
         yield return new WaitForSecondsRealtime(1f);
         // Local-space Translate along z while the push was along world left; the wall lands on
         // startPos only if its rotation maps local -z to world right.
@@ -177,6 +179,7 @@ public class cam02Traps : CameraController
             reclining_Plank_Trap.transform.position = Vector3.Lerp(startPos_Plank, startPos_Plank + Vector3.right * plank_extension, t / wall_extend_duration);
             yield return null;
         }
+        reclining_Plank_Trap.transform.position = startPos_Plank + Vector3.right * plank_extension;
         yield return new WaitForSecondsRealtime(2f);
         // Plank returns 50 units in local x; 5 s total before it can be used again.
         reclining_Plank_Trap.transform.Translate(-50, 0, 0);
@@ -221,6 +224,7 @@ public class cam02Traps : CameraController
             flipping_Platform_left_Trap.transform.position = Vector3.Lerp(startPos_flipping_Platform_L, startPos_flipping_Platform_L + Vector3.down * flipping_platform_extension, t / extend_duration);
             yield return null;
         }
+        flipping_Platform_left_Trap.transform.position = startPos_flipping_Platform_L + Vector3.down * flipping_platform_extension;
 
         // Platform stays down 5 s, and during that time neither side can be triggered.
         yield return new WaitForSecondsRealtime(5f);
@@ -234,6 +238,7 @@ public class cam02Traps : CameraController
             flipping_Platform_right_Trap.transform.position = Vector3.Lerp(startPos_flipping_Platform_R, startPos_flipping_Platform_R + Vector3.down * flipping_platform_extension, t / extend_duration);
             yield return null;
         }
+        flipping_Platform_right_Trap.transform.position = startPos_flipping_Platform_R + Vector3.down * flipping_platform_extension;
 
         yield return new WaitForSecondsRealtime(5f);
         flipping_Platform_right_Trap.transform.Translate(0, 30, 0);
