@@ -83,13 +83,17 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job3_SpikesSlideOutAndBackOntoTheirStart()
+    public void Job3_TrapsSlideOutAndBackOntoTheirStart()
     {
         Press(KeyCode.Space);
         Run(0.2f);
         Near(0, 0, -45, At("spikes"));
         Run(2f);
         Near(0, 0, 0, At("spikes"));
+        Press(KeyCode.D, KeyCode.Space, KeyCode.D, KeyCode.Space);
+        Run(3.5f);
+        Near(10, 40, 0, At("laser"));
+        Near(20, 0, 0, At("trapdoor"));
     }
 
     [Fact]
@@ -223,6 +227,8 @@ public class LevelTests
         Run(0.5f);
         Near(40, 0, 100, At("flipL"));
         Near(50, -30, 100, At("flipR"));
+        Run(5);
+        Near(50, 0, 100, At("flipR"));
     }
 
     [Fact]
