@@ -121,17 +121,17 @@ public class cam01Traps : CameraController
         // Hold von 2 Sek. nach der Hochfahrt wit Down -> Spikes.
 
         yield return new WaitForSecondsRealtime(2f);
-        // Translate is in local space and moves a fixed 45 down, while the extension moved along
-        // world back; the trap returns to startPos only if these coincide for this object's
+        // Translate is in local space and moves spike_extension down, while the extension moved
+        // along world back; the trap returns to startPos only if these coincide for this object's
         // rotation.
-        spike_Trap.transform.Translate(0, -45, 0);
+        spike_Trap.transform.Translate(0, -spike_extension, 0);
         // Cleared only after the trap is moved back, so a second activation cannot start
         // mid-animation.
         spike_is_used = false;
     }
     IEnumerator Laser_activation()
     {
-        for (float t = 0; t < 0 + extend_duration; t += Time.deltaTime)
+        for (float t = 0; t < extend_duration; t += Time.deltaTime)
         {
             laser_Trap.transform.position = Vector3.Lerp(startPos_Laser, startPos_Laser + Vector3.down * laser_extension, t / extend_duration);
             yield return null;
@@ -140,20 +140,20 @@ public class cam01Traps : CameraController
         yield return new WaitForSecondsRealtime(1f);
         // Laser is raised after 1 s but stays locked for another 4 s, so the total cooldown is
         // about 5 s plus the slide.
-        laser_Trap.transform.Translate(0, 40, 0);
+        laser_Trap.transform.Translate(0, laser_extension, 0);
         yield return new WaitForSecondsRealtime(4f);
         laser_is_used = false;
     }
     IEnumerator Trapdoor_activation()
     {
-        for (float t = 0; t < 0 + extend_duration; t += Time.deltaTime)
+        for (float t = 0; t < extend_duration; t += Time.deltaTime)
         {
             trapdoor_Trap.transform.position = Vector3.Lerp(startPos_Trapdoor, startPos_Trapdoor + Vector3.down * trapdoor_extension, t / extend_duration);
             yield return null;
         }
         trapdoor_Trap.transform.position = startPos_Trapdoor + Vector3.down * trapdoor_extension;
         yield return new WaitForSecondsRealtime(3f);
-        trapdoor_Trap.transform.Translate(0, 30, 0);
+        trapdoor_Trap.transform.Translate(0, trapdoor_extension, 0);
         trapdoor_is_used = false;
     }
     /// <summary>

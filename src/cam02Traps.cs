@@ -168,7 +168,7 @@ public class cam02Traps : CameraController
         yield return new WaitForSecondsRealtime(1f);
         // Local-space Translate along z while the push was along world left; the wall lands on
         // startPos only if its rotation maps local -z to world right.
-        pushing_Wall_Trap.transform.Translate(0, 0, -15);
+        pushing_Wall_Trap.transform.Translate(0, 0, -wall_extension);
         pushing_Wall_is_used = false;
     }
 
@@ -181,8 +181,8 @@ public class cam02Traps : CameraController
         }
         reclining_Plank_Trap.transform.position = startPos_Plank + Vector3.right * plank_extension;
         yield return new WaitForSecondsRealtime(2f);
-        // Plank returns 50 units in local x; 5 s total before it can be used again.
-        reclining_Plank_Trap.transform.Translate(-50, 0, 0);
+        // Plank returns plank_extension units in local x; 5 s total before it can be used again.
+        reclining_Plank_Trap.transform.Translate(-plank_extension, 0, 0);
         yield return new WaitForSecondsRealtime(3f);
         reclining_Plank_is_used = false;
     }
@@ -228,7 +228,7 @@ public class cam02Traps : CameraController
 
         // Platform stays down 5 s, and during that time neither side can be triggered.
         yield return new WaitForSecondsRealtime(5f);
-        flipping_Platform_left_Trap.transform.Translate(0, 30, 0);
+        flipping_Platform_left_Trap.transform.Translate(0, flipping_platform_extension, 0);
         flipping_Platform_left_is_used = false;
     }
     IEnumerator Flipping_Trap_R_activation()
@@ -241,7 +241,7 @@ public class cam02Traps : CameraController
         flipping_Platform_right_Trap.transform.position = startPos_flipping_Platform_R + Vector3.down * flipping_platform_extension;
 
         yield return new WaitForSecondsRealtime(5f);
-        flipping_Platform_right_Trap.transform.Translate(0, 30, 0);
+        flipping_Platform_right_Trap.transform.Translate(0, flipping_platform_extension, 0);
         flipping_Platform_right_is_used = false;
     }
 
