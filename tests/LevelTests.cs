@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs on the level as the example builds it: keys pressed and frames of 1/60 s run.
+/// The level as the example builds it: keys pressed and frames of 1/60 s run.
 /// </summary>
 public class LevelTests
 {
@@ -60,7 +60,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job1_ArrowsSwitchToTheNeighbourCameraAndStopAtTheEnds()
+    public void ArrowsSwitchToTheNeighbourCameraAndStopAtTheEnds()
     {
         Assert.Equal("cam1", Live());
         Press(KeyCode.LeftArrow);
@@ -74,7 +74,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job2_DAndAStepTheLiveCamerasTrap()
+    public void DAndAStepTheLiveCamerasTrap()
     {
         Press(KeyCode.D);
         Assert.Equal(2, TrapIndex("cam1"));
@@ -83,7 +83,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job3_TrapsSlideOutAndBackOntoTheirStart()
+    public void TrapsSlideOutAndBackOntoTheirStart()
     {
         Press(KeyCode.Space);
         Run(0.2f);
@@ -97,7 +97,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job4_PushingWallMovesAndComesBackOntoItsStart()
+    public void PushingWallMovesAndComesBackOntoItsStart()
     {
         Press(KeyCode.RightArrow, KeyCode.D, KeyCode.Space);
         Run(6.1f);
@@ -107,7 +107,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job5_CannonShootsAlongTheShootingCamerasForwardForTwentySeconds()
+    public void CannonShootsAlongTheShootingCamerasForwardForTwentySeconds()
     {
         Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Space);
         GameObject bullet = Engine.objects.Single(o => o.name == "bullet(Clone)");
@@ -120,7 +120,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job6_OneArtefactAtOneOfTheFiveLocations()
+    public void OneArtefactAtOneOfTheFiveLocations()
     {
         Run(1);
         Vector3 artefact = Engine.objects.Single(o => o.name == "artefact(Clone)").transform.position;
@@ -128,7 +128,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job7_OnlyThePlayerCollectsTheArtefact()
+    public void OnlyThePlayerCollectsTheArtefact()
     {
         GameObject stone = new GameObject("stone");
         stone.AddComponent<Collider>();
@@ -141,7 +141,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job8_RunnerInTheSpikesPathRespawns()
+    public void RunnerInTheSpikesPathRespawns()
     {
         Transform runner = Find("runner").transform;
         runner.position = new Vector3(0, 0, -40);
@@ -153,7 +153,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job9_EscapePausesAndMenuLeavesWithTimeRunning()
+    public void EscapePausesAndMenuLeavesWithTimeRunning()
     {
         Press(KeyCode.Escape);
         Assert.True(Find("overlay").activeSelf);
